@@ -24,9 +24,7 @@ namespace ScoreKeeper
             string P3 = P3Text.Text;
             string P4 = P4Text.Text;
             string P5 = P5Text.Text;
-            // Names go into the query string unescaped, so a name holding '&', '=' or '#' would
-            // split or cut the parameters the score page reads back.
-            string navString = string.Format("/ScorePage.xaml?P1={0}&P2={1}&P3={2}&P4={3}&P5={4}", P1, P2, P3, P4, P5);
+            string navString = string.Format("/ScorePage.xaml?P1={0}&P2={1}&P3={2}&P4={3}&P5={4}", Uri.EscapeDataString(P1), Uri.EscapeDataString(P2), Uri.EscapeDataString(P3), Uri.EscapeDataString(P4), Uri.EscapeDataString(P5));
             Uri testUri = new Uri(navString, UriKind.Relative);
 
             // All five keys P1 to P5 are always sent, even for empty slots, because the score page

@@ -64,6 +64,13 @@ namespace ScoreKeeper.Tests
         }
 
         [Fact]
+        public void NewGame_NamesWithQueryCharactersArriveWhole()
+        {
+            StartGame("type P1Text Tom & Jerry", "type P2Text #1", "type P3Text a=b");
+            Assert.Equal(new[] { "Tom & Jerry", "#1", "a=b", "None", "None" }, Enumerable.Range(1, 5).Select(n => Text("P" + n + "TextBlock")));
+        }
+
+        [Fact]
         public void Pick_UnlocksAndPromptsUntilFocusLeaves()
         {
             StartGame("type P2Text Bob");
