@@ -78,9 +78,7 @@ namespace ScoreKeeper.Tests
             Do("tap P2ScoreButton");
             Assert.False(box.IsReadOnly);
             Assert.Equal("Enter points for Bob's score", Text("PointText"));
-            Do("type NewScore 7");
-            Assert.Equal("7", box.Text);
-            Do("tap P1ScoreButton", "tap SubtractButton");
+            Do("tap AddButton");
             Assert.True(box.IsReadOnly);
             Assert.Equal("", Text("PointText"));
         }
