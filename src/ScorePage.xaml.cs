@@ -27,33 +27,33 @@ namespace ScoreKeeper
         {
             // Each key must be present; indexing a missing key throws, which is why the main page
             // always sends all five.
-            string str = NavigationContext.QueryString["P1"].ToString();
+            string str = NavigationContext.QueryString["P1"];
             // "Add Player" is the main page's hint text, so a slot left blank there shows as
             // "None" here.
-            if (str.ToString().Equals("Add Player"))
+            if (str.Equals("Add Player"))
                 P1TextBlock.Text = "None";
             else
-                P1TextBlock.Text = str.ToString();
-            str = NavigationContext.QueryString["P2"].ToString();
-            if (str.ToString().Equals("Add Player"))
+                P1TextBlock.Text = str;
+            str = NavigationContext.QueryString["P2"];
+            if (str.Equals("Add Player"))
                 P2TextBlock.Text = "None";
             else
-                P2TextBlock.Text = str.ToString();
-            str = NavigationContext.QueryString["P3"].ToString();
-            if (str.ToString().Equals("Add Player"))
+                P2TextBlock.Text = str;
+            str = NavigationContext.QueryString["P3"];
+            if (str.Equals("Add Player"))
                 P3TextBlock.Text = "None";
             else
-                P3TextBlock.Text = str.ToString();
-            str = NavigationContext.QueryString["P4"].ToString();
-            if (str.ToString().Equals("Add Player"))
+                P3TextBlock.Text = str;
+            str = NavigationContext.QueryString["P4"];
+            if (str.Equals("Add Player"))
                 P4TextBlock.Text = "None";
             else
-                P4TextBlock.Text = str.ToString();
-            str = NavigationContext.QueryString["P5"].ToString();
-            if (str.ToString().Equals("Add Player"))
+                P4TextBlock.Text = str;
+            str = NavigationContext.QueryString["P5"];
+            if (str.Equals("Add Player"))
                 P5TextBlock.Text = "None";
             else
-                P5TextBlock.Text = str.ToString();
+                P5TextBlock.Text = str;
             // Clears any prompt left over from an earlier visit so no player looks picked before a
             // button is pressed.
             PointText.Text = "";
